@@ -1,0 +1,222 @@
+using System;
+using System.Collections;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class player_car : MonoBehaviour
+{
+	public bool go;
+
+	/// <summary>
+	/// Countdown in seconds; "GO" shows once it drops below 1.
+	/// </summary>
+	private float startingTime = 3f;
+
+	private int sTimeShow;
+
+	public GUIText timeMesh;
+
+	public GameObject mainCamera;
+
+	private bool backMenu;
+
+	public GameObject speedUp;
+
+	public bool speedUpI = true;
+
+	private float Timer;
+
+	private int Timer2;
+
+	public int score;
+
+	public int hScore;
+
+	public int coins;
+
+	public int tCoins;
+
+	[NonSerialized]
+	public static bool finish;
+
+	[NonSerialized]
+	public static bool added;
+
+	public GUIStyle resume;
+
+	public GUIStyle restart;
+
+	public GUIStyle exit;
+
+	public GUIStyle pauseBtn;
+
+	public virtual void Start()
+	{
+		// Start assumes an object named "timeMesh2" with a GUIText.
+		timeMesh = GameObject.Find("timeMesh2").GetComponent(typeof(GUIText)) as GUIText;
+		PlayerPrefs.SetInt("gamePlay", PlayerPrefs.GetInt("gamePlay") + 1);
+		// finish starts true so a scene left before the countdown ends still takes the save path
+		// in LateUpdate.
+		finish = true;
+		Time.timeScale = 1f;
+		Screen.sleepTimeout = -1;
+	}
+
+	/// <summary>
+	/// Saves once per finish; added is static and is never reset here, so later races save only if
+	/// something else clears it.
+	/// </summary>
+	public virtual void LateUpdate()
+	{
+		if (finish && !added)
+		{
+			added = true;
+			// Adds a 10 percent bonus in whole hundreds: score 250 gives 250 + 2*10 = 270.
+			PlayerPrefs.SetInt("score", score + score / 100 * 10);
+			PlayerPrefs.SetInt("coins", coins);
+			int @int = PlayerPrefs.GetInt("hScore");
+			// Compared before the bonus but stored with it, so hScore includes the bonus too.
+			if (score > @int)
+			{
+				int num = score / 100 * 10;
+				PlayerPrefs.SetInt("hScore", score + num);
+			}
+			int int2 = PlayerPrefs.GetInt("tCoins");
+			// tCoins accumulates across races; "coins" holds only this race.
+			PlayerPrefs.SetInt("tCoins", coins + int2);
+		}
+	}
+
+	public virtual void Update()
+	{
+		bool flag = true;
+		if (!(startingTime >= 1f) && !go)
+		{
+			go = true;
+			finish = false;
+			if (!backMenu)
+			{
+				if (RuntimeServices.EqualityOperator(timeMesh, true))
+				{
+					timeMesh.text = "GO";
+				}
+				StartCoroutine(disableStartTime());
+			}
+		}
+		else if (!go)
+		{
+			startingTime -= Time.deltaTime;
+			// Rounds to nearest, so the display reads 3, 2, 1 with each number around one second.
+			sTimeShow = Mathf.RoundToInt(startingTime);
+			timeMesh.text = sTimeShow.ToString();
+		}
+		timerStart();
+		if (Input.GetKeyUp(KeyCode.Escape))
+		{
+			if (backMenu == flag)
+			{
+				backMenu = false;
+				Time.timeScale = 1f;
+			}
+			else
+			{
+				backMenu = true;
+			}
+		}
+	}
+
+	public virtual IEnumerator disableStartTime()
+	{
+		yield return new WaitForSeconds(1f);
+		GameObject gameObject = timeMesh.gameObject;
+		gameObject.SetActive(false);
+	}
+
+	public virtual void timerStart()
+	{
+		// Race time only runs once timeMesh has been deactivated after "GO" and while not paused.
+		if (RuntimeServices.EqualityOperator(mainCamera, true) && RuntimeServices.EqualityOperator(timeMesh, false) && !backMenu)
+		{
+			Timer += Time.deltaTime;
+			Timer2 = Mathf.RoundToInt(Timer);
+			// Spawns the speed-up object once, about 4.5 s into the race, and removes it 4 s
+			// later.
+			if (Timer2 > 4 && speedUpI)
+			{
+				speedUpI = false;
+				GameObject gameObject = UnityEngine.Object.Instantiate(speedUp, transform.position, Quaternion.identity) as GameObject;
+				UnityEngine.Object.Destroy(gameObject, 4f);
+			}
+			// After about 120 s the car is disabled; this check repeats every frame afterwards and
+			// starts gameOver again each time.
+			if (Timer2 > 120)
+			{
+				GameObject.Find("Car").active = false;
+				StartCoroutine(gameOver());
+			}
+		}
+	}
+
+	public virtual void getData(int sc, int cn)
+	{
+		coins += cn;
+		score += sc;
+	}
+
+	public virtual IEnumerator gameOver()
+	{
+		yield return new WaitForSeconds(3f);
+	}
+
+	public virtual void OnGUI()
+	{
+		bool flag = true;
+		GUI.skin.box.fontSize = 26;
+		GUI.skin.button.fontSize = 20;
+		if (GUI.Button(new Rect(Screen.width - 90, 235f, 80f, 80f), string.Empty, pauseBtn))
+		{
+			((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+			bool flag2 = backMenu;
+			if (flag2 == flag)
+			{
+				backMenu = false;
+				Time.timeScale = 1f;
+				AudioListener.pause = false;
+			}
+			else if (!flag2)
+			{
+				AudioListener.pause = true;
+				backMenu = true;
+			}
+		}
+		// timeScale is forced to 0 every GUI pass while paused, so only the Resume/Escape paths
+		// that clear backMenu undo it.
+		if (backMenu == flag)
+		{
+			Time.timeScale = 0f;
+			if (GUI.Button(new Rect(Screen.width / 2 - 150, 200f, 300f, 70f), "Resume", resume))
+			{
+				backMenu = false;
+				Time.timeScale = 1f;
+				((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+			}
+			if (GUI.Button(new Rect(Screen.width / 2 - 150, 280f, 300f, 70f), "Restart", restart))
+			{
+				((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+				Application.LoadLevel(Application.loadedLevel);
+			}
+			if (GUI.Button(new Rect(Screen.width / 2 - 150, 360f, 300f, 70f), "Main Menu", exit))
+			{
+				((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+				Application.LoadLevel(0);
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
