@@ -31,9 +31,8 @@ public class changeSoundWithScene : MonoBehaviour
    
     public virtual void  Awake()
     {
-        // audioLis is set to 1 before the check, so each Awake starts unmuted at full volume,
-        // whatever "audioLis" holds in PlayerPrefs.
-        audioLis = 1;
+        // The saved "audioLis" decides, as in mainmenu.Awake, so a mute is kept across scenes.
+        audioLis = PlayerPrefs.GetInt("audioLis");
         // Change volume
         if (audioLis == 1) {
             volTexture = unmuteTexture;

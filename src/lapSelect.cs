@@ -91,7 +91,7 @@ public class lapSelect : MonoBehaviour
 	{
 		if (Input.GetKeyUp(KeyCode.Escape))
 		{
-			Application.LoadLevel("playerSelect");
+			Application.LoadLevel("player_select");
 		}
 		// The unlock values are re-read from prefs on every frame. The lock flags still change
 		// only when next() or prev() runs again. GetInt returns 0 for a missing key, so a track
@@ -579,7 +579,7 @@ public class lapSelect : MonoBehaviour
 		}
 		if (GUI.Button(new Rect(Screen.width / 2 - Screen.width / 2, Screen.height / 1.24f, Screen.width / 2, Screen.height / 8), string.Empty))
 		{
-			Application.LoadLevel("playerSelect");
+			Application.LoadLevel("player_select");
 		}
 		if (isEarning == true)
 		{

@@ -133,9 +133,10 @@ public class mainmenu : MonoBehaviour
 			}
 			((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
 		}
-		// The result is never stored or used, and bg is never assigned in this class.
+		// bg cycles through bgs at 3 frames a second.
 		float num = Time.time * 3f;
 		num %= bgs.Length;
+		bg = bgs[(int)num];
 	}
 
 	public virtual void exitGameF()
