@@ -130,8 +130,8 @@ public class carSelect : MonoBehaviour
             // Only an unowned car sets carPrice and currentCar. Those two values are what the buy
             // button charges and marks as owned. An owned car leaves the previous values in place.
             if (car2 == 0) {
-                showLock = false;
-                goRace = true;
+                showLock = true;
+                goRace = false;
                 // Prices are car2 2000, car3 1500, car4 2500 and car5 4000. The same numbers
                 // appear again in prev(), so change both.
                 carPrice=2000;
@@ -147,8 +147,8 @@ public class carSelect : MonoBehaviour
             PlayerPrefs.SetString("playerSelect","PlayerCar3");
             iTween.MoveTo(GameObject.Find("cars"), GameObject.Find("car3Pos").transform.position ,2);
             if (car3 == 0) {
-                showLock = false;
-                goRace = true;
+                showLock = true;
+                goRace = false;
                 carPrice=1500;
                 currentCar = "car3";
                 carPriceTx = carU3;
@@ -161,8 +161,8 @@ public class carSelect : MonoBehaviour
             PlayerPrefs.SetString("playerSelect","PlayerCar4");
             iTween.MoveTo(GameObject.Find("cars"), GameObject.Find("car4Pos").transform.position ,2);
             if (car4 == 0) {
-                showLock = false;
-                goRace = true;
+                showLock = true;
+                goRace = false;
                 carPrice=2500;
                 currentCar = "car4";
                 carPriceTx = carU4;
@@ -175,8 +175,8 @@ public class carSelect : MonoBehaviour
             PlayerPrefs.SetString("playerSelect","PlayerCar5");
             iTween.MoveTo(GameObject.Find("cars"), GameObject.Find("car5Pos").transform.position ,2);
             if (car5 == 0) {
-                showLock = false;
-                goRace = true;
+                showLock = true;
+                goRace = false;
                 carPrice=4000;
                 currentCar = "car5";
                 carPriceTx = carU5;
@@ -206,8 +206,8 @@ public class carSelect : MonoBehaviour
             PlayerPrefs.SetString("playerSelect","PlayerCar5");
             iTween.MoveTo(GameObject.Find("cars"), GameObject.Find("car5Pos").transform.position ,2);
             if (car5 == 0) {
-                showLock = false;
-                goRace = true;
+                showLock = true;
+                goRace = false;
                 carPrice=4000;
                 currentCar = "car5";
                 carPriceTx = carU5;
@@ -226,8 +226,8 @@ public class carSelect : MonoBehaviour
             PlayerPrefs.SetString("playerSelect","PlayerCar2");
             iTween.MoveTo(GameObject.Find("cars"), GameObject.Find("car2Pos").transform.position ,2);
             if (car2 == 0) {
-                showLock = false;
-                goRace = true;
+                showLock = true;
+                goRace = false;
                 carPrice=2000;
                 currentCar = "car2";
                 carPriceTx = carU2;
@@ -240,8 +240,8 @@ public class carSelect : MonoBehaviour
             PlayerPrefs.SetString("playerSelect","PlayerCar3");
             iTween.MoveTo(GameObject.Find("cars"), GameObject.Find("car3Pos").transform.position ,2);
             if (car3 == 0) {
-                showLock = false;
-                goRace = true;
+                showLock = true;
+                goRace = false;
                 carPrice=1500;
                 currentCar = "car3";
                 carPriceTx = carU3;
@@ -254,8 +254,8 @@ public class carSelect : MonoBehaviour
             PlayerPrefs.SetString("playerSelect","PlayerCar4");
             iTween.MoveTo(GameObject.Find("cars"), GameObject.Find("car4Pos").transform.position ,2);
             if (car4 == 0) {
-                showLock = false;
-                goRace = true;
+                showLock = true;
+                goRace = false;
                 carPrice=2500;
                 currentCar = "car4";
                 carPriceTx = carU4;
