@@ -60,8 +60,8 @@ public class gamecom : MonoBehaviour
     public virtual void  loadmain()
     {
     
-    
-    
+        // The race is over: player_car banks its coins and score.
+        player_car.finish = true;
     
     
     }

@@ -66,8 +66,7 @@ public class player_car : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Saves once per finish; added is static and is never reset here, so later races save only if
-	/// something else clears it.
+	/// Saves once per finish; added is cleared when the countdown ends, so every race saves.
 	/// </summary>
 	public virtual void LateUpdate()
 	{
@@ -97,6 +96,7 @@ public class player_car : MonoBehaviour
 		{
 			go = true;
 			finish = false;
+			added = false;
 			if (!backMenu)
 			{
 				if (RuntimeServices.EqualityOperator(timeMesh, true))
@@ -169,6 +169,7 @@ public class player_car : MonoBehaviour
 	public virtual IEnumerator gameOver()
 	{
 		yield return new WaitForSeconds(3f);
+		finish = true;
 	}
 
 	public virtual void OnGUI()
