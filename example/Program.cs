@@ -69,6 +69,7 @@ public static class Host
 					break;
 				case "screen":
 					Engine.Shown.ForEach(Console.WriteLine);
+					Console.WriteLine("audio " + (AudioListener.pause ? "paused" : "on"));
 					foreach (GameObject obj in Engine.Objects)
 					{
 						GUIText text = obj.GetComponent<GUIText>();
