@@ -183,11 +183,6 @@ namespace UnityEngine
 			return gameObject.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return gameObject.GetComponent(type);
-		}
-
 		internal Component Copy()
 		{
 			Component copy = (Component)MemberwiseClone();
@@ -492,9 +487,7 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		None = 0,
-		Return = 13,
-		Escape = 27,
-		Space = 32
+		Escape = 27
 	}
 
 	public static class Input

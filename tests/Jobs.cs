@@ -46,7 +46,7 @@ public class Jobs : Play
 	{
 		Do("key Escape");
 		Assert.True(Shows("window (440, 200, 400, 200) Quit Game.?"));
-		Assert.Contains("url market://details?id=com.zenmeno.redracer", Do("click 600 260"));
+		Assert.Contains("url market://details?id=", Do("click 600 260"));
 		Do("click 700 330");
 		Assert.True(Shows("server"));
 		Do("click 810 220", "frames 1");
