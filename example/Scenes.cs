@@ -87,10 +87,10 @@ public static class Scenes
 			Add<player_sc>(choice.cars[i]).playerObj = choice.race[i];
 			choice.cars[i].active = choice.cam[i].active = choice.race[i].active = false;
 		}
-		Add<gamecom>(new GameObject("gamecom"));
+		Add<gamecom>(new GameObject("gamecom")).gameObject.AddComponent<Collider>();
 		new GameObject("unlock_t");
 		new GameObject("endcam");
-		Add<gamelose>(new GameObject("lose"));
+		Add<gamelose>(new GameObject("lose")).gameObject.AddComponent<Collider>();
 		new GameObject("AI Waypoint-Based Car").AddComponent<Collider>();
 		GameObject coin = Engine.Prefab("coin");
 		coin.tag = "coin";

@@ -157,15 +157,16 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// other touches obj: OnCollisionEnter and OnTriggerEnter on obj's scripts.
+		/// other touches obj: OnCollisionEnter and OnTriggerEnter on obj's scripts, when both have a Collider.
 		/// </summary>
 		public static void Touch(GameObject obj, GameObject other)
 		{
-			foreach (MonoBehaviour script in obj.components.OfType<MonoBehaviour>().ToArray())
-			{
-				Call(script, "OnCollisionEnter", new Collision { gameObject = other });
-				Call(script, "OnTriggerEnter", other.GetComponent<Collider>());
-			}
+			if (obj.GetComponent<Collider>() != null && other.GetComponent<Collider>() != null)
+				foreach (MonoBehaviour script in obj.components.OfType<MonoBehaviour>().ToArray())
+				{
+					Call(script, "OnCollisionEnter", new Collision { gameObject = other });
+					Call(script, "OnTriggerEnter", other.GetComponent<Collider>());
+				}
 			Frame();
 		}
 
