@@ -31,8 +31,9 @@ public class changeSoundWithScene : MonoBehaviour
    
     public virtual void  Awake()
     {
-        // The saved "audioLis" decides, as in mainmenu.Awake, so a mute is kept across scenes.
-        audioLis = PlayerPrefs.GetInt("audioLis");
+        // The saved "audioLis" decides, so a mute is kept across scenes; a missing key counts as
+        // 1, the first-run default that mainmenu.Awake saves.
+        audioLis = PlayerPrefs.GetInt("audioLis", 1);
         // Change volume
         if (audioLis == 1) {
             volTexture = unmuteTexture;
@@ -76,10 +77,10 @@ public class changeSoundWithScene : MonoBehaviour
     // play sounds
     public virtual void  playSound(string sound)
     {
-        // Playback follows the stored "audioLis" value, not isMute. A missing key reads 0, so no
-        // clip plays until the toggle has saved a 1. Unknown sound names do nothing. Every clip
-        // shares playerO's AudioSource, so a new call cuts off the one already playing.
-        if (PlayerPrefs.GetInt("audioLis") == 1) {
+        // Playback follows the stored "audioLis" value, not isMute; a missing key counts as 1, as
+        // in Awake. Unknown sound names do nothing. Every clip shares playerO's AudioSource, so a
+        // new call cuts off the one already playing.
+        if (PlayerPrefs.GetInt("audioLis", 1) == 1) {
             AudioSource mgS = ((AudioSource)playerO.GetComponent(typeof(AudioSource)));
             switch (sound) {
             case "jump":

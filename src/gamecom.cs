@@ -168,8 +168,11 @@ public class gamecom : MonoBehaviour
             // This edits the button style inside the skin asset, so every user of that skin gets
             // font size 20.
             GUI.skin.button.fontSize = 20;
-            if (GUI.Button(new Rect(Screen.width / 2 - 10, 200, 200, 50), "Next Level"))
+            if (GUI.Button(new Rect(Screen.width / 2 - 10, 200, 200, 50), "Next Level")) {
+                // level_select does not reset the frozen time scale itself.
+                Time.timeScale = 1;
                 Application.LoadLevel("level_select");
+            }
             if (GUI.Button(new Rect(Screen.width / 2 - 10, 260, 200, 50), "Restart"))
                 Application.LoadLevel(Application.loadedLevel);
             if (GUI.Button(new Rect(Screen.width / 2 - 10, 320, 200, 50), "Main Menu"))

@@ -120,6 +120,7 @@ public class player_car : MonoBehaviour
 			{
 				backMenu = false;
 				Time.timeScale = 1f;
+				AudioListener.pause = ((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).isMute;
 			}
 			else
 			{
@@ -138,7 +139,7 @@ public class player_car : MonoBehaviour
 	public virtual void timerStart()
 	{
 		// Race time only runs once timeMesh has been deactivated after "GO" and while not paused.
-		if (RuntimeServices.EqualityOperator(mainCamera, true) && RuntimeServices.EqualityOperator(timeMesh, false) && !backMenu)
+		if (RuntimeServices.EqualityOperator(mainCamera, true) && !timeMesh.gameObject.active && !backMenu)
 		{
 			Timer += Time.deltaTime;
 			Timer2 = Mathf.RoundToInt(Timer);
@@ -185,7 +186,7 @@ public class player_car : MonoBehaviour
 			{
 				backMenu = false;
 				Time.timeScale = 1f;
-				AudioListener.pause = false;
+				AudioListener.pause = ((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).isMute;
 			}
 			else if (!flag2)
 			{
@@ -194,7 +195,7 @@ public class player_car : MonoBehaviour
 			}
 		}
 		// timeScale is forced to 0 every GUI pass while paused, so only the Resume/Escape paths
-		// that clear backMenu undo it.
+		// that clear backMenu undo it; they also give audio back unless the player muted it.
 		if (backMenu == flag)
 		{
 			Time.timeScale = 0f;
@@ -202,6 +203,7 @@ public class player_car : MonoBehaviour
 			{
 				backMenu = false;
 				Time.timeScale = 1f;
+				AudioListener.pause = ((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).isMute;
 				((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
 			}
 			if (GUI.Button(new Rect(Screen.width / 2 - 150, 280f, 300f, 70f), "Restart", restart))

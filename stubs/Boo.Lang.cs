@@ -16,22 +16,13 @@ namespace Boo.Lang.Runtime
 		}
 
 		/// <summary>
-		/// An engine object is true while it exists and, for a GameObject or a component, while its
-		/// GameObject is active.
+		/// An engine object is true while it exists, whether its GameObject is active or not.
 		/// </summary>
 		static bool Truth(object value)
 		{
 			if (value is bool)
 			{
 				return (bool)value;
-			}
-			if (value is GameObject)
-			{
-				return ((GameObject)value).activeInHierarchy;
-			}
-			if (value is Component)
-			{
-				return !((Component)value).destroyed && ((Component)value).gameObject.activeInHierarchy;
 			}
 			return value != null && !(value is Object && ((Object)value).destroyed);
 		}

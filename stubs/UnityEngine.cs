@@ -540,7 +540,12 @@ namespace UnityEngine
 	{
 		public static int GetInt(string key)
 		{
-			return Engine.Prefs.TryGetValue(key, out object value) && value is int number ? number : 0;
+			return GetInt(key, 0);
+		}
+
+		public static int GetInt(string key, int defaultValue)
+		{
+			return Engine.Prefs.TryGetValue(key, out object value) && value is int number ? number : defaultValue;
 		}
 
 		public static string GetString(string key)

@@ -61,7 +61,7 @@ public class Jobs : Play
 	{
 		Do("wait 1.1", "send menu CurrencyEarned 250", "send menu clear");
 		Assert.True(Shows("Clear Game.?"));
-		Do("click 640 300");
+		Assert.Contains("sound buttonSound on Asound", Do("click 640 300"));
 		Assert.Empty(Engine.Prefs);
 		Do("load mainmenu");
 		Assert.Equal(0, Engine.Prefs["tCoins"]);
@@ -76,7 +76,9 @@ public class Jobs : Play
 		Assert.True(AudioListener.pause);
 		Assert.Equal(0, Int("audioLis"));
 		Assert.DoesNotContain("sound", Do("click 1200 250"));
-		Do("click 1220 730");
+		Do("click 1200 250");
+		Assert.True(AudioListener.pause);
+		Do("click 1200 250", "click 1220 730");
 		Assert.False(AudioListener.pause);
 		Assert.Equal(1, Int("audioLis"));
 		Assert.Contains("sound buttonSound on Asound", Do("click 1200 250"));
@@ -234,6 +236,10 @@ public class Jobs : Play
 		Assert.True(Shows("Resume"));
 		Do("click 600 220");
 		Assert.Equal(1f, Time.timeScale);
+		Do("click 1200 250", "click 600 220");
+		Assert.False(AudioListener.pause);
+		Do("click 1200 250", "key Escape");
+		Assert.False(AudioListener.pause);
 		Assert.Contains("scene level_1", Do("click 1200 250", "click 600 300"));
 		Assert.Contains("scene mainmenu", Do("wait 3", "click 1200 250", "click 600 380"));
 	}
@@ -271,6 +277,7 @@ public class Jobs : Play
 		Assert.True(On("unlock_t") && On("endcam"));
 		Assert.True(Shows("Next Level") && Shows("Restart") && Shows("Main Menu"));
 		Assert.Contains("scene level_select", Do("click 700 220"));
+		Assert.Equal(1f, Time.timeScale);
 		Race("level_1");
 		Do("hit gamecom AI Waypoint-Based Car");
 		Assert.False(On("gamecom"));
