@@ -151,11 +151,13 @@ public class player_car : MonoBehaviour
 				GameObject gameObject = UnityEngine.Object.Instantiate(speedUp, transform.position, Quaternion.identity) as GameObject;
 				UnityEngine.Object.Destroy(gameObject, 4f);
 			}
-			// After about 120 s the car is disabled; this check repeats every frame afterwards and
-			// starts gameOver again each time.
+			// After about 120 s this race's car (car_true_false keeps cars and race objects in the
+			// same order) is disabled; this check repeats every frame afterwards and starts gameOver
+			// again each time.
 			if (Timer2 > 120)
 			{
-				GameObject.Find("Car").active = false;
+				car_true_false choice = UnityEngine.Object.FindObjectOfType(typeof(car_true_false)) as car_true_false;
+				choice.cars[System.Array.IndexOf(choice.race, gameObject)].active = false;
 				StartCoroutine(gameOver());
 			}
 		}

@@ -38,6 +38,11 @@ namespace UnityEngine
 			Engine.Destroy(obj);
 		}
 
+		public static Object FindObjectOfType(Type type)
+		{
+			return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
+		}
+
 		public static void Destroy(Object obj, float t)
 		{
 			Engine.later.Add(new KeyValuePair<Object, float>(obj, Time.time + t));

@@ -206,7 +206,7 @@ public class Jobs : Play
 	[Fact]
 	public void J17_CountdownTimerSpeedUpTimeOut()
 	{
-		PlayerPrefs.SetString("playerSelect", "PlayerCar1");
+		PlayerPrefs.SetString("playerSelect", "PlayerCar2");
 		Do("load level_1");
 		GUIText counter = GameObject.Find("timeMesh2").GetComponent<GUIText>();
 		string[] shown = Enumerable.Range(0, 150).Select(i => Do("frames 1") + counter.text).Distinct().ToArray();
@@ -219,10 +219,10 @@ public class Jobs : Play
 		Assert.True(On("speedUp(Clone)"));
 		Do("wait 4");
 		Assert.False(On("speedUp(Clone)"));
-		Do("hit Car coin(Clone)", "wait 111");
-		Assert.True(On("Car"));
+		Do("hit Car2 coin(Clone)", "wait 111");
+		Assert.True(On("Car2"));
 		Do("wait 1");
-		Assert.False(On("Car"));
+		Assert.False(On("Car2"));
 		Do("wait 3");
 		Assert.Equal(1, Int("tCoins"));
 	}
