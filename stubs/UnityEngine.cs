@@ -40,7 +40,7 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
+			return Engine.Objects.SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
 		}
 
 		public static void Destroy(Object obj, float t)
