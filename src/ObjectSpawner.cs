@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class ObjectSpawner : MonoBehaviour
@@ -39,7 +38,7 @@ public class ObjectSpawner : MonoBehaviour
 		yield return new WaitForSeconds(waitTime);
 		// Range with ints excludes the upper bound, so any element can be chosen; spawns 40 units
 		// ahead of zPositionObject on z.
-		GameObject gameObject = UnityEngine.Object.Instantiate(objects[UnityEngine.Random.Range(0, Extensions.get_length(objects))], new Vector3(UnityEngine.Random.Range(xMinusPosition, xPlusPosition), yPosition, zPositionObject.position.z + 40.0f), Quaternion.identity) as GameObject;
+		GameObject gameObject = UnityEngine.Object.Instantiate(objects[UnityEngine.Random.Range(0, objects.Length)], new Vector3(UnityEngine.Random.Range(xMinusPosition, xPlusPosition), yPosition, zPositionObject.position.z + 40.0f), Quaternion.identity) as GameObject;
 		gameObject.transform.parent = parentTransform;
 		// Restarts itself instead of looping; an empty objects array throws and ends spawning.
 		StartCoroutine("genrateObject");

@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class player_car : MonoBehaviour
@@ -99,7 +96,7 @@ public class player_car : MonoBehaviour
 			added = false;
 			if (!backMenu)
 			{
-				if (RuntimeServices.EqualityOperator(timeMesh, true))
+				if (timeMesh)
 				{
 					timeMesh.text = "GO";
 				}
@@ -139,7 +136,7 @@ public class player_car : MonoBehaviour
 	public virtual void timerStart()
 	{
 		// Race time only runs once timeMesh has been deactivated after "GO" and while not paused.
-		if (RuntimeServices.EqualityOperator(mainCamera, true) && !timeMesh.gameObject.active && !backMenu)
+		if (mainCamera && !timeMesh.gameObject.active && !backMenu)
 		{
 			Timer += Time.deltaTime;
 			Timer2 = Mathf.RoundToInt(Timer);

@@ -16,6 +16,14 @@ namespace UnityEngine
 
 		internal bool destroyed;
 
+		/// <summary>
+		/// An engine object is true while it exists, whether its GameObject is active or not.
+		/// </summary>
+		public static implicit operator bool(Object exists)
+		{
+			return exists != null && !exists.destroyed;
+		}
+
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = (GameObject)original;
