@@ -329,7 +329,7 @@ public class carSelect : MonoBehaviour
             select();
         if (GUI.Button(new Rect(((Screen.width / 4) - (Screen.width / 5)), Screen.height / 1.37f, (Screen.width / 5), Screen.height / 8), string.Empty, backBtn)) {
             Application.LoadLevel(0);
-            ((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+            GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
         }
         // The x offset of 350 is in raw pixels and does not scale with the screen.
         GUI.DrawTexture(new Rect(350, Screen.height - (Screen.height / 5), Screen.width / 2, Screen.height / 5), carDetails);

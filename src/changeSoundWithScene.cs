@@ -81,31 +81,31 @@ public class changeSoundWithScene : MonoBehaviour
         // in Awake. Unknown sound names do nothing. Every clip shares playerO's AudioSource, so a
         // new call cuts off the one already playing.
         if (PlayerPrefs.GetInt("audioLis", 1) == 1) {
-            AudioSource mgS = ((AudioSource)playerO.GetComponent(typeof(AudioSource)));
+            AudioSource playerAudio = playerO.GetComponent<AudioSource>();
             switch (sound) {
             case "jump":
-                mgS.GetComponent<AudioSource>().clip = jumpSound;
-                mgS.GetComponent<AudioSource>().Play();
+                playerAudio.clip = jumpSound;
+                playerAudio.Play();
                 break;
             case "coin":
-                mgS.GetComponent<AudioSource>().clip = coinSound;
-                mgS.GetComponent<AudioSource>().Play();
+                playerAudio.clip = coinSound;
+                playerAudio.Play();
                 break;
             case "swipe":
-                mgS.GetComponent<AudioSource>().clip = swipeSound;
-                mgS.GetComponent<AudioSource>().Play();
+                playerAudio.clip = swipeSound;
+                playerAudio.Play();
                 break;
             case "star":
-                mgS.GetComponent<AudioSource>().clip = starSound;
-                mgS.GetComponent<AudioSource>().Play();
+                playerAudio.clip = starSound;
+                playerAudio.Play();
                 break;
             case "button":
-                mgS.GetComponent<AudioSource>().clip = buttonSound;
-                mgS.GetComponent<AudioSource>().Play();
+                playerAudio.clip = buttonSound;
+                playerAudio.Play();
                 break;
             case "crash":
-                mgS.GetComponent<AudioSource>().clip = crashSound;
-                mgS.GetComponent<AudioSource>().Play();
+                playerAudio.clip = crashSound;
+                playerAudio.Play();
                 break;
             }
         }

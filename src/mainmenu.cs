@@ -128,7 +128,7 @@ public class mainmenu : MonoBehaviour
 			{
 				exitGameF();
 			}
-			((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
 		// bg cycles through bgs at 3 frames a second.
 		float num = Time.time * 3f;
@@ -177,37 +177,37 @@ public class mainmenu : MonoBehaviour
 		if (GUI.Button(new Rect(5f, num2 - num3 / 5, num, num3), string.Empty))
 		{
 			Application.LoadLevel("player_select");
-			((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
 		if (GUI.Button(new Rect((float)width / 1.5f, num2 - num3 - num3, num / 2, num3 + num3), string.Empty))
 		{
 			Application.LoadLevel("cradit");
-			((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
 		if (GUI.Button(new Rect(5f, num2 + num3 - num3 / 8, num, num3 / 1.3f), string.Empty))
 		{
 			Application.LoadLevel("achievements");
-			((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
 		if (GUI.Button(new Rect(5f, num2 + num3 + num3 - num3 / 8, num, num3 / 1.5f), string.Empty))
 		{
 			isEarning = true;
-			((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
 		if (GUI.Button(new Rect(width / 6, (float)height - (float)num3 * 2.3f, num / 2, num3 * 2), string.Empty))
 		{
 			isEarning = true;
-			((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
 		if (GUI.Button(new Rect((float)(width / 2 - num / 8), (float)(height - num3 - num3 / 2), num / 4, (float)num3), string.Empty))
 		{
 			Application.OpenURL("https://social.example/pages/racer-game");
-			((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
 		if (GUI.Button(new Rect((float)(num + num3 / 2), (float)(height - num3 - num3 / 2), num / 5, (float)num3), string.Empty))
 		{
 			Application.LoadLevel("tutorial");
-			((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
 		if (GUI.Button(new Rect((float)(num + num3 / 2 + num / 5), (float)(height - num3 - num3 / 2), num / 4, (float)num3), string.Empty))
 		{
@@ -220,7 +220,7 @@ public class mainmenu : MonoBehaviour
 			{
 				exitGameF();
 			}
-			((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
 		if (clearD)
 		{
@@ -245,7 +245,7 @@ public class mainmenu : MonoBehaviour
 				isMute = true;
 				volTexture = muteTexture;
 				AudioListener.pause = true;
-				((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+				GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 				PlayerPrefs.SetInt("audioLis", 0);
 			}
 		}
@@ -270,12 +270,12 @@ public class mainmenu : MonoBehaviour
 		if (GUI.Button(new Rect(windowRect.width - 45, 5f, 40f, 40f), string.Empty, exitStyle))
 		{
 			exitGameF();
-			((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
 		if (GUI.Button(new Rect(windowRect.width / 2 - 100, 40f, 200f, 60f), string.Empty, rateStyle2))
 		{
 			Application.OpenURL("market://details?id=com.zenmeno.redracer");
-			((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
 		// Left and right buttons each take 200 px from the centre, filling the 400 px window
 		// width.
@@ -286,7 +286,7 @@ public class mainmenu : MonoBehaviour
 		if (GUI.Button(new Rect(windowRect.width / 2, windowRect.height - 90f, 200f, 60f), string.Empty, moreStyle2))
 		{
 			isEarning = true;
-			((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
 	}
 
@@ -295,14 +295,14 @@ public class mainmenu : MonoBehaviour
 		if (GUI.Button(new Rect(windowRect.width - 45, 5f, 40f, 40f), string.Empty, exitStyle))
 		{
 			clear();
-			((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
 		if (GUI.Button(new Rect(windowRect.width / 2 - 45, windowRect.height / 2 - 45, 90f, 90f), string.Empty, exitStyle))
 		{
 			// Wipes every saved key, including "car2", so the next Awake in the main menu re-seeds
 			// first-run defaults.
 			PlayerPrefs.DeleteAll();
-			((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
 	}
 

@@ -53,7 +53,7 @@ public class player_car : MonoBehaviour
 	public virtual void Start()
 	{
 		// Start assumes an object named "timeMesh2" with a GUIText.
-		timeMesh = GameObject.Find("timeMesh2").GetComponent(typeof(GUIText)) as GUIText;
+		timeMesh = GameObject.Find("timeMesh2").GetComponent<GUIText>();
 		PlayerPrefs.SetInt("gamePlay", PlayerPrefs.GetInt("gamePlay") + 1);
 		// finish starts true so a scene left before the countdown ends still takes the save path
 		// in LateUpdate.
@@ -117,7 +117,7 @@ public class player_car : MonoBehaviour
 			{
 				backMenu = false;
 				Time.timeScale = 1f;
-				AudioListener.pause = ((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).isMute;
+				AudioListener.pause = GameObject.Find("Asound").GetComponent<changeSoundWithScene>().isMute;
 			}
 			else
 			{
@@ -179,13 +179,13 @@ public class player_car : MonoBehaviour
 		GUI.skin.button.fontSize = 20;
 		if (GUI.Button(new Rect(Screen.width - 90, 235f, 80f, 80f), string.Empty, pauseBtn))
 		{
-			((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 			bool flag2 = backMenu;
 			if (flag2 == flag)
 			{
 				backMenu = false;
 				Time.timeScale = 1f;
-				AudioListener.pause = ((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).isMute;
+				AudioListener.pause = GameObject.Find("Asound").GetComponent<changeSoundWithScene>().isMute;
 			}
 			else if (!flag2)
 			{
@@ -202,17 +202,17 @@ public class player_car : MonoBehaviour
 			{
 				backMenu = false;
 				Time.timeScale = 1f;
-				AudioListener.pause = ((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).isMute;
-				((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+				AudioListener.pause = GameObject.Find("Asound").GetComponent<changeSoundWithScene>().isMute;
+				GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 			}
 			if (GUI.Button(new Rect(Screen.width / 2 - 150, 280f, 300f, 70f), "Restart", restart))
 			{
-				((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+				GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 				Application.LoadLevel(Application.loadedLevel);
 			}
 			if (GUI.Button(new Rect(Screen.width / 2 - 150, 360f, 300f, 70f), "Main Menu", exit))
 			{
-				((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("button");
+				GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 				Application.LoadLevel(0);
 			}
 		}

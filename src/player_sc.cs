@@ -30,19 +30,19 @@ public class player_sc : MonoBehaviour
 		// empty and never triggers.
 		if (PlayerPrefs.GetString("ach1") == "false" && coins >= 30)
 		{
-			((achievements)GameObject.Find("ach").GetComponent(typeof(achievements))).sendAch(1);
+			GameObject.Find("ach").GetComponent<achievements>().sendAch(1);
 		}
 		if (PlayerPrefs.GetString("ach3") == "false" && score >= 500)
 		{
-			((achievements)GameObject.Find("ach").GetComponent(typeof(achievements))).sendAch(3);
+			GameObject.Find("ach").GetComponent<achievements>().sendAch(3);
 		}
 		if (PlayerPrefs.GetString("ach12") == "false" && score >= 1000)
 		{
-			((achievements)GameObject.Find("ach").GetComponent(typeof(achievements))).sendAch(12);
+			GameObject.Find("ach").GetComponent<achievements>().sendAch(12);
 		}
 		if (PlayerPrefs.GetString("ach17") == "false" && coins >= 60)
 		{
-			((achievements)GameObject.Find("ach").GetComponent(typeof(achievements))).sendAch(17);
+			GameObject.Find("ach").GetComponent<achievements>().sendAch(17);
 		}
 	}
 
@@ -51,10 +51,10 @@ public class player_sc : MonoBehaviour
 		if (obj.gameObject.CompareTag("coin"))
 		{
 			UnityEngine.Object.Destroy(obj.gameObject);
-			((player_car)playerObj.GetComponent(typeof(player_car))).getData(20, 1);
+			playerObj.GetComponent<player_car>().getData(20, 1);
 			coins++;
 			score += 20;
-			((changeSoundWithScene)GameObject.Find("Asound").GetComponent(typeof(changeSoundWithScene))).playSound("coin");
+			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("coin");
 		}
 	}
 

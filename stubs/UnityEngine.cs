@@ -160,11 +160,6 @@ namespace UnityEngine
 			return components.OfType<T>().FirstOrDefault();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return components.FirstOrDefault(type.IsInstanceOfType);
-		}
-
 		/// <summary>
 		/// Calls the method of that name on every script of this object, with the value when the method
 		/// takes one.
