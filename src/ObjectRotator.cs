@@ -11,8 +11,4 @@ public class ObjectRotator : MonoBehaviour
 		// Rotates by speedDirections degrees each frame, so speed depends on frame rate.
 		gameObject.transform.Rotate(speedDirections);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

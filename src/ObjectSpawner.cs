@@ -38,13 +38,9 @@ public class ObjectSpawner : MonoBehaviour
 		yield return new WaitForSeconds(waitTime);
 		// Range with ints excludes the upper bound, so any element can be chosen; spawns 40 units
 		// ahead of zPositionObject on z.
-		GameObject gameObject = UnityEngine.Object.Instantiate(objects[UnityEngine.Random.Range(0, objects.Length)], new Vector3(UnityEngine.Random.Range(xMinusPosition, xPlusPosition), yPosition, zPositionObject.position.z + 40.0f), Quaternion.identity) as GameObject;
-		gameObject.transform.parent = parentTransform;
+		GameObject spawned = UnityEngine.Object.Instantiate(objects[UnityEngine.Random.Range(0, objects.Length)], new Vector3(UnityEngine.Random.Range(xMinusPosition, xPlusPosition), yPosition, zPositionObject.position.z + 40.0f), Quaternion.identity) as GameObject;
+		spawned.transform.parent = parentTransform;
 		// Restarts itself instead of looping; an empty objects array throws and ends spawning.
 		StartCoroutine("genrateObject");
-	}
-
-	public virtual void Main()
-	{
 	}
 }

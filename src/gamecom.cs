@@ -47,10 +47,9 @@ public class gamecom : MonoBehaviour
     // Update is called once per frame
     public virtual void  Update()
     {
-        bool com = true;
         
         // Once complete, the end camera is re-enabled every frame.
-        if (complete == com) {
+        if (complete) {
             loadmain();
             camra2.active = true;
         }
@@ -153,12 +152,11 @@ public class gamecom : MonoBehaviour
    
     public virtual void  OnGUI()
     {
-        bool com = true;
         
         
         GUI.skin = dstyle;
         
-        if (complete == com) {
+        if (complete) {
         
         
         

@@ -16,8 +16,7 @@ public class gamelose : MonoBehaviour
     // Update is called once per frame
     public virtual void  Update()
     {
-    bool com = true;
-        if (complete == com)
+        if (complete)
             Application.LoadLevel("player_select");
     }
     

@@ -58,9 +58,8 @@ public class lapSelect : MonoBehaviour
 		// Resets the time scale to 1 so that iTween moves and other time-based code run at normal
 		// speed if an earlier scene left it changed.
 		Time.timeScale = 1;
-		UISwipeDetector uiSwipeDetector;
 		// The detector covers the whole screen, so a swipe anywhere changes the track.
-		uiSwipeDetector = UISwipeDetector.create(new Rect(0, 0, Screen.width, Screen.height), 1);
+		UISwipeDetector uiSwipeDetector = UISwipeDetector.create(new Rect(0, 0, Screen.width, Screen.height), 1);
 		uiSwipeDetector.onSwipe += detectedSwipe;
 	}
 	
@@ -70,14 +69,13 @@ public class lapSelect : MonoBehaviour
 	/// </summary>
 	public virtual void detectedSwipe(UISwipeDetector sender, SwipeDirection direction)
 	{
-		SwipeDirection swipeDirection = direction;
-		if (swipeDirection == SwipeDirection.Right)
+		if (direction == SwipeDirection.Right)
 		{
 			prev();
 		}
 		else
 		{
-			if (swipeDirection == SwipeDirection.Left)
+			if (direction == SwipeDirection.Left)
 			{
 				next();
 			}
@@ -591,24 +589,19 @@ public class lapSelect : MonoBehaviour
 	{
 		// Coordinates inside a GUI window are relative to the window. The popup image fills it.
 		GUI.DrawTexture(new Rect(0, 0, windowRect.width, windowRect.height), pop);
-		Rect rect;
-		rect = windowRect;
+		Rect rect = windowRect;
 		// The confirm area sits at the bottom left, 1/2.5 of the window wide. Its meaning depends
 		// on which popup texture is showing.
 		if (GUI.Button(new Rect(0, rect.height - rect.height / 2.5f, rect.width / 2.5f, rect.height / 2.6f), string.Empty))
 		{
 			if (pop == purchasePopup)
 			{
-				int coins;
-				coins = PlayerPrefs.GetInt("tCoins");
-				int needed;
-				needed = 4000;
-				int math;
-				math = coins - needed;
+				int coins = PlayerPrefs.GetInt("tCoins");
+				int needed = 4000;
 				// The balance is not re-checked here. The check happened in OnGUI when the
 				// purchase popup was chosen. Laps 1 to 3 need no flag because they are always
 				// open.
-				PlayerPrefs.SetInt("tCoins", math);
+				PlayerPrefs.SetInt("tCoins", coins - needed);
 				PlayerPrefs.SetInt("lap4", 1);
 				PlayerPrefs.SetInt("lap5", 1);
 				PlayerPrefs.SetInt("lap6", 1);
@@ -645,8 +638,6 @@ public class lapSelect : MonoBehaviour
 	{
 		isEarning = false;
 		earnedPointsInt = int.Parse(message);
-		int coins;
-		coins = PlayerPrefs.GetInt("tCoins");
-		PlayerPrefs.SetInt("tCoins", coins + earnedPointsInt);
+		PlayerPrefs.SetInt("tCoins", PlayerPrefs.GetInt("tCoins") + earnedPointsInt);
 	}
 }

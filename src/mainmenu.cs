@@ -81,7 +81,7 @@ public class mainmenu : MonoBehaviour
 		}
 		// Attaches this thread to the JVM only during the first 10 seconds after start, so a menu
 		// reloaded later skips it.
-		if (!(timeSinceStart.SinceTime >= 10f) && Application.platform == RuntimePlatform.Android)
+		if (timeSinceStart.SinceTime < 10f && Application.platform == RuntimePlatform.Android)
 		{
 			AndroidJNI.AttachCurrentThread();
 		}
@@ -114,8 +114,7 @@ public class mainmenu : MonoBehaviour
 	{
 		isEarning = false;
 		earnedPointsInt = int.Parse(message);
-		int num = PlayerPrefs.GetInt("tCoins");
-		PlayerPrefs.SetInt("tCoins", num + earnedPointsInt);
+		PlayerPrefs.SetInt("tCoins", PlayerPrefs.GetInt("tCoins") + earnedPointsInt);
 	}
 
 	public virtual void LateUpdate()
@@ -131,9 +130,9 @@ public class mainmenu : MonoBehaviour
 			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
 		// bg cycles through bgs at 3 frames a second.
-		float num = Time.time * 3f;
-		num %= bgs.Length;
-		bg = bgs[(int)num];
+		float frame = Time.time * 3f;
+		frame %= bgs.Length;
+		bg = bgs[(int)frame];
 	}
 
 	public virtual void exitGameF()
@@ -164,52 +163,52 @@ public class mainmenu : MonoBehaviour
 	{
 		int width = Screen.width;
 		int height = Screen.height;
-		// Layout is in screen fractions: num is half the width, num3 a thirteenth of the height,
-		// e.g. 1280x720 gives num=640, num3=55.
-		int num = Screen.width / 2;
-		int num2 = Screen.height / 2;
-		int num3 = height / 13;
+		// Layout is in screen fractions: halfWidth is half the width, rowHeight a thirteenth of the
+		// height, e.g. 1280x720 gives halfWidth=640, rowHeight=55.
+		int halfWidth = Screen.width / 2;
+		int halfHeight = Screen.height / 2;
+		int rowHeight = height / 13;
 		// bg is drawn over bg2, so bg2 only shows where bg is transparent or unassigned.
 		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), bg2);
 		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), bg);
 		// Buttons have empty labels; their look comes from the active skin and the drawn
 		// background.
-		if (GUI.Button(new Rect(5f, num2 - num3 / 5, num, num3), string.Empty))
+		if (GUI.Button(new Rect(5f, halfHeight - rowHeight / 5, halfWidth, rowHeight), string.Empty))
 		{
 			Application.LoadLevel("player_select");
 			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
-		if (GUI.Button(new Rect((float)width / 1.5f, num2 - num3 - num3, num / 2, num3 + num3), string.Empty))
+		if (GUI.Button(new Rect(width / 1.5f, halfHeight - rowHeight - rowHeight, halfWidth / 2, rowHeight + rowHeight), string.Empty))
 		{
 			Application.LoadLevel("cradit");
 			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
-		if (GUI.Button(new Rect(5f, num2 + num3 - num3 / 8, num, num3 / 1.3f), string.Empty))
+		if (GUI.Button(new Rect(5f, halfHeight + rowHeight - rowHeight / 8, halfWidth, rowHeight / 1.3f), string.Empty))
 		{
 			Application.LoadLevel("achievements");
 			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
-		if (GUI.Button(new Rect(5f, num2 + num3 + num3 - num3 / 8, num, num3 / 1.5f), string.Empty))
+		if (GUI.Button(new Rect(5f, halfHeight + rowHeight + rowHeight - rowHeight / 8, halfWidth, rowHeight / 1.5f), string.Empty))
 		{
 			isEarning = true;
 			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
-		if (GUI.Button(new Rect(width / 6, (float)height - (float)num3 * 2.3f, num / 2, num3 * 2), string.Empty))
+		if (GUI.Button(new Rect(width / 6, height - rowHeight * 2.3f, halfWidth / 2, rowHeight * 2), string.Empty))
 		{
 			isEarning = true;
 			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
-		if (GUI.Button(new Rect((float)(width / 2 - num / 8), (float)(height - num3 - num3 / 2), num / 4, (float)num3), string.Empty))
+		if (GUI.Button(new Rect(width / 2 - halfWidth / 8, height - rowHeight - rowHeight / 2, halfWidth / 4, rowHeight), string.Empty))
 		{
 			Application.OpenURL("https://social.example/pages/racer-game");
 			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
-		if (GUI.Button(new Rect((float)(num + num3 / 2), (float)(height - num3 - num3 / 2), num / 5, (float)num3), string.Empty))
+		if (GUI.Button(new Rect(halfWidth + rowHeight / 2, height - rowHeight - rowHeight / 2, halfWidth / 5, rowHeight), string.Empty))
 		{
 			Application.LoadLevel("tutorial");
 			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
-		if (GUI.Button(new Rect((float)(num + num3 / 2 + num / 5), (float)(height - num3 - num3 / 2), num / 4, (float)num3), string.Empty))
+		if (GUI.Button(new Rect(halfWidth + rowHeight / 2 + halfWidth / 5, height - rowHeight - rowHeight / 2, halfWidth / 4, rowHeight), string.Empty))
 		{
 		}
 		// The corner exit button is hidden while the quit window is open, so the window's own
@@ -304,9 +303,5 @@ public class mainmenu : MonoBehaviour
 			PlayerPrefs.DeleteAll();
 			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -26,7 +26,7 @@ public class player_car : MonoBehaviour
 
 	private float Timer;
 
-	private int Timer2;
+	private int raceSeconds;
 
 	public int score;
 
@@ -73,23 +73,19 @@ public class player_car : MonoBehaviour
 			// Adds a 10 percent bonus in whole hundreds: score 250 gives 250 + 2*10 = 270.
 			PlayerPrefs.SetInt("score", score + score / 100 * 10);
 			PlayerPrefs.SetInt("coins", coins);
-			int @int = PlayerPrefs.GetInt("hScore");
 			// Compared before the bonus but stored with it, so hScore includes the bonus too.
-			if (score > @int)
+			if (score > PlayerPrefs.GetInt("hScore"))
 			{
-				int num = score / 100 * 10;
-				PlayerPrefs.SetInt("hScore", score + num);
+				PlayerPrefs.SetInt("hScore", score + score / 100 * 10);
 			}
-			int int2 = PlayerPrefs.GetInt("tCoins");
 			// tCoins accumulates across races; "coins" holds only this race.
-			PlayerPrefs.SetInt("tCoins", coins + int2);
+			PlayerPrefs.SetInt("tCoins", coins + PlayerPrefs.GetInt("tCoins"));
 		}
 	}
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (!(startingTime >= 1f) && !go)
+		if (startingTime < 1f && !go)
 		{
 			go = true;
 			finish = false;
@@ -113,7 +109,7 @@ public class player_car : MonoBehaviour
 		timerStart();
 		if (Input.GetKeyUp(KeyCode.Escape))
 		{
-			if (backMenu == flag)
+			if (backMenu)
 			{
 				backMenu = false;
 				Time.timeScale = 1f;
@@ -129,8 +125,7 @@ public class player_car : MonoBehaviour
 	public virtual IEnumerator disableStartTime()
 	{
 		yield return new WaitForSeconds(1f);
-		GameObject gameObject = timeMesh.gameObject;
-		gameObject.SetActive(false);
+		timeMesh.gameObject.SetActive(false);
 	}
 
 	public virtual void timerStart()
@@ -139,19 +134,18 @@ public class player_car : MonoBehaviour
 		if (mainCamera && !timeMesh.gameObject.active && !backMenu)
 		{
 			Timer += Time.deltaTime;
-			Timer2 = Mathf.RoundToInt(Timer);
+			raceSeconds = Mathf.RoundToInt(Timer);
 			// Spawns the speed-up object once, about 4.5 s into the race, and removes it 4 s
 			// later.
-			if (Timer2 > 4 && speedUpI)
+			if (raceSeconds > 4 && speedUpI)
 			{
 				speedUpI = false;
-				GameObject gameObject = UnityEngine.Object.Instantiate(speedUp, transform.position, Quaternion.identity) as GameObject;
-				UnityEngine.Object.Destroy(gameObject, 4f);
+				UnityEngine.Object.Destroy(UnityEngine.Object.Instantiate(speedUp, transform.position, Quaternion.identity), 4f);
 			}
 			// After about 120 s this race's car (car_true_false keeps cars and race objects in the
 			// same order) is disabled; this check repeats every frame afterwards and starts gameOver
 			// again each time.
-			if (Timer2 > 120)
+			if (raceSeconds > 120)
 			{
 				car_true_false choice = UnityEngine.Object.FindObjectOfType(typeof(car_true_false)) as car_true_false;
 				choice.cars[System.Array.IndexOf(choice.race, gameObject)].active = false;
@@ -174,20 +168,18 @@ public class player_car : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		GUI.skin.box.fontSize = 26;
 		GUI.skin.button.fontSize = 20;
 		if (GUI.Button(new Rect(Screen.width - 90, 235f, 80f, 80f), string.Empty, pauseBtn))
 		{
 			GameObject.Find("Asound").GetComponent<changeSoundWithScene>().playSound("button");
-			bool flag2 = backMenu;
-			if (flag2 == flag)
+			if (backMenu)
 			{
 				backMenu = false;
 				Time.timeScale = 1f;
 				AudioListener.pause = GameObject.Find("Asound").GetComponent<changeSoundWithScene>().isMute;
 			}
-			else if (!flag2)
+			else
 			{
 				AudioListener.pause = true;
 				backMenu = true;
@@ -195,7 +187,7 @@ public class player_car : MonoBehaviour
 		}
 		// timeScale is forced to 0 every GUI pass while paused, so only the Resume/Escape paths
 		// that clear backMenu undo it; they also give audio back unless the player muted it.
-		if (backMenu == flag)
+		if (backMenu)
 		{
 			Time.timeScale = 0f;
 			if (GUI.Button(new Rect(Screen.width / 2 - 150, 200f, 300f, 70f), "Resume", resume))
@@ -216,9 +208,5 @@ public class player_car : MonoBehaviour
 				Application.LoadLevel(0);
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

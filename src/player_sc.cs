@@ -67,8 +67,4 @@ public class player_sc : MonoBehaviour
 		GUI.DrawTexture(new Rect(5f, 90f, 160f, 60f), counterTex2);
 		GUI.Box(new Rect(5f, 90f, 160f, 70f), " " + score);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -11,8 +11,4 @@ public class true_false : MonoBehaviour
 	{
 		UnityEngine.Object.Destroy(gameObject);
 	}
-
-	public virtual void Main()
-	{
-	}
 }
